@@ -14,12 +14,38 @@ static class Play {
 		Host.Frame ();
 	}
 
+	/// <summary>Clicks the named button, which must be clickable, then lets time pass.</summary>
+	public static void Click (string name, float wait = 1) {
+		Assert.True (Host.Click (name), name + " can't be clicked");
+		Host.Run (wait);
+		Assert.DoesNotContain (Host.log, line => line.StartsWith ("Exception"));
+	}
+
+	/// <summary>From the main menu to a career stage, under way once its goal has moved away.</summary>
+	public static void Stage (int location, int level) {
+		Click ("Play");
+		Click ("Career", 2);
+		Click ("Location" + location, 2);
+		Click ("Level" + level, 4);
+	}
+
+	/// <summary>Taps the current order's ingredients in order, then waits for the next.</summary>
+	public static void Serve () {
+		foreach (GameObject item in GameScene.MenuArray.Concat (GameScene.MenuAddArray).ToArray ())
+			Click ("Ingredient" + item.tag, 0);
+		Host.Run (2);
+	}
+
 	public static bool Active (string name) {
 		return GameObject.Find (name) != null;
 	}
 
 	public static T Get<T> (string name) where T : class {
 		return GameObject.Find (name).GetComponent<T> ();
+	}
+
+	public static string Text (string name) {
+		return Get<UnityEngine.UI.Text> (name).text;
 	}
 
 	public static int Count (string line) {
