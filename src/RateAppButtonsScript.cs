@@ -1,8 +1,9 @@
 /*
  * Handles the two buttons of the rate dialog, told apart by tag "1" and "2". On Start, it swaps in
  * Russian sprites when the system language is Russian and hooks up the click. A click plays the
- * press animation and sound. After a 0.3 s delay, tag "1" opens the store page on Android or
- * iPhone. Either button then hides Rate and sends StartAfterRate to GS.
+ * press animation and sound. After a 0.3 s delay, tag "1" stores "rate" as 1, so that the prompt
+ * is not shown again, and opens the store page on Android or iPhone. Either button then hides
+ * Rate and sends StartAfterRate to GS.
  */
 using UnityEngine;
 using UnityEngine.UI;
@@ -49,6 +50,7 @@ public class RateAppButtonsScript : MonoBehaviour {
 
 	private void DelayMethod() {
 		if ( this.gameObject.tag == "1" ) {
+			PlayerPrefs.SetInt ("rate", 1);
 			if ( Application.platform == RuntimePlatform.Android ) {
 				Application.OpenURL ("market://details?id=YOUR_ANDROID_PACKAGE_ID");
 			}
