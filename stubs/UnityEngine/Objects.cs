@@ -13,8 +13,9 @@ namespace UnityEngine {
 		public string name;
 		internal bool destroyed;
 
+		/// <summary>False once destroyed; a component goes with its GameObject.</summary>
 		public static implicit operator bool (Object o) {
-			return o != null && !o.destroyed;
+			return o != null && !o.destroyed && !(o is Component c && c.gameObject.destroyed);
 		}
 
 		public override string ToString () {
