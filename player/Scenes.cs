@@ -125,6 +125,7 @@ public static class Scenes {
 		GameObject camera = Make ("Main Camera", null, null, typeof(Camera));
 		GameObject gs = Make ("GameScene", null, null, typeof(GameScene), typeof(AudioSource));
 		GameObject fon = Make ("Fon", null, null, typeof(SpriteRenderer));
+		fon.GetComponent<SpriteRenderer> ().sprite = Resources.Load ("game_scene/fons/fon_beach", typeof(Sprite)) as Sprite;
 		GameObject timerIcon = Ui ("TimerIcon", null, null, "game_scene/timer");
 		GameObject timer = Label ("Timer", null, null, "", typeof(ClockScript));
 		GameObject menuBoard = Ui ("MenuBoard", null, null, "game_scene/menu_board");

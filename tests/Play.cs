@@ -36,6 +36,13 @@ static class Play {
 		Host.Run (2);
 	}
 
+	/// <summary>Ends the round under way with the given money, as the timer running out would.</summary>
+	public static void End (int money) {
+		GameScene.TotalMoney = money;
+		GameScene.LevelTime = 0;
+		Host.Run (2);
+	}
+
 	public static bool Active (string name) {
 		return GameObject.Find (name) != null;
 	}

@@ -5,13 +5,6 @@ using Xunit;
 
 public class StageTests {
 
-	/// <summary>Ends the stage under way with the given money, as the timer running out would.</summary>
-	static void End (int money) {
-		GameScene.TotalMoney = money;
-		GameScene.LevelTime = 0;
-		Host.Run (2);
-	}
-
 	[Fact]
 	public void StageShowsItsGoalThenTimesOrdersAndPaysThreeDollarsAnItem () {
 		Play.FirstLaunch ();
@@ -69,7 +62,7 @@ public class StageTests {
 	public void EndOfStageUnlocksKeepsTheBestStarsAndOffersNextRetryAndHome () {
 		Play.FirstLaunch ();
 		Play.Stage (1, 1);
-		End (60);
+		Play.End (60);
 		Assert.True (Play.Active ("NewIngrBoard"));
 		Assert.Equal ("game_scene/ingredients/pop_up_new_ingred/newing9", Play.Get<Image> ("NewIngrImage").sprite.name);
 		Assert.Equal (1, PlayerPrefs.GetInt ("ingr9"));
@@ -81,7 +74,7 @@ public class StageTests {
 		Play.Click ("Retry", 4);
 		Assert.Equal (1, GameScene.stage);
 		Assert.True (Play.Active ("Ingredient9"));
-		End (20);
+		Play.End (20);
 		Assert.True (Play.Active ("StarBoard1"));
 		Assert.Equal (3, PlayerPrefs.GetInt ("level1"));
 
@@ -91,7 +84,7 @@ public class StageTests {
 		Assert.Equal ("ad network: banner hidden", Host.log.Last (line => line.StartsWith ("ad network: banner")));
 		Play.Click ("Level2", 4);
 		Assert.Equal (2, GameScene.stage);
-		End (0);
+		Play.End (0);
 		Assert.False (Host.Click ("Next"));
 		Play.Click ("Home");
 		Assert.True (Play.Active ("Play"));
@@ -106,7 +99,7 @@ public class StageTests {
 		Play.FirstLaunch ();
 		PlayerPrefs.SetInt ("unlocked", 2);
 		Play.Stage (1, 2);
-		End (GameScene.MinimumScore[1] + aboveGoal);
+		Play.End (GameScene.MinimumScore[1] + aboveGoal);
 		Assert.Equal (stars, Enumerable.Range (1, 3).Count (k => Play.Active ("Star" + k)));
 		Assert.Equal (stars, PlayerPrefs.GetInt ("level2"));
 		Assert.Equal (stars > 0 ? 3 : 2, PlayerPrefs.GetInt ("unlocked"));
@@ -121,7 +114,7 @@ public class StageTests {
 		Play.FirstLaunch ();
 		PlayerPrefs.SetInt ("unlocked", stage);
 		Play.Stage (1, stage);
-		End (GameScene.MinimumScore[stage - 1] + aboveGoal);
+		Play.End (GameScene.MinimumScore[stage - 1] + aboveGoal);
 		Assert.Equal (ingredient > 0, Play.Active ("NewIngrBoard"));
 		Assert.Equal (ingredient == 0, Play.Active ("StarBoard1"));
 		if (ingredient > 0)
@@ -139,14 +132,14 @@ public class StageTests {
 		Assert.False (Play.Active ("RateBoard"));
 		Assert.NotEmpty (GameScene.MenuArray);
 
-		End (0);
+		Play.End (0);
 		Play.Click ("Retry", 4);
 		Assert.True (Play.Active ("RateBoard"));
 		Play.Click ("RateYes", 3);
 		Assert.Contains (Host.log, line => line.StartsWith ("open URL: market://details?id="));
 		Assert.NotEmpty (GameScene.MenuArray);
 
-		End (0);
+		Play.End (0);
 		Play.Click ("Retry", 4);
 		Assert.False (Play.Active ("RateBoard"));
 		Assert.NotEmpty (GameScene.MenuArray);

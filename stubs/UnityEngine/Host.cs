@@ -172,6 +172,9 @@ namespace UnityEngine {
 				else if (c is AudioSource a && a.isPlaying)
 					text.Append (" (playing)");
 			}
+			Vector3 scale = go.transform.localScale;
+			if (scale.x != 1 || scale.y != 1 || scale.z != 1)
+				text.Append (" scale ").Append (scale);
 			text.AppendLine ();
 			foreach (Transform child in go.transform.children)
 				Describe (child.gameObject, indent + "  ", text);
