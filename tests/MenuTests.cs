@@ -62,15 +62,6 @@ public class MainMenuTests {
 		Assert.False (Play.Get<SpriteRenderer> ("LoadingScreen").enabled);
 		Assert.Equal (mode, GameScene.mode);
 	}
-
-	[Fact]
-	public void CareerOpensTheLocations () {
-		Play.FirstLaunch ();
-		Play.Click ("Play");
-		Play.Click ("Career");
-		Assert.True (Play.Active ("Levels"));
-		Assert.False (Play.Active ("PopUp"));
-	}
 }
 
 public class LocationTests {
@@ -83,6 +74,7 @@ public class LocationTests {
 		PlayerPrefs.SetInt ("level12", 1);
 		Play.Click ("Play");
 		Play.Click ("Career", 0.5f);
+		Assert.False (Play.Active ("PopUp"));
 		Assert.Equal ("LockAnimation", Play.Get<Animator> ("LocationLock1").state);
 		Assert.Equal ("5/30", Play.Text ("Stars1"));
 		Assert.Equal ("1/30", Play.Text ("Stars2"));
