@@ -39,10 +39,11 @@ public class ModeTests {
 		Assert.Equal (time - 3, GameScene.LevelTime, 0.1f);
 		Assert.Equal (Color.red, Play.Get<Text> ("Timer").color);
 
-		time = GameScene.LevelTime;
-		foreach (GameObject item in GameScene.MenuArray.Concat (GameScene.MenuAddArray).ToArray ())
-			Play.Click ("Ingredient" + item.tag, 0);
-		Assert.Equal (time + 3, GameScene.LevelTime, 0.2f);
+		// Each tap takes two frames of the running clock.
+		int taps = GameScene.MenuArray.Count + GameScene.MenuAddArray.Count;
+		time = GameScene.LevelTime - taps * 2 * Time.deltaTime;
+		Play.Tap (GameScene.MenuArray.Concat (GameScene.MenuAddArray));
+		Assert.Equal (time + 3, GameScene.LevelTime, 0.01f);
 		Assert.Equal (Color.green, Play.Get<Text> ("Timer").color);
 		Host.Run (1);
 		Assert.Equal (Color.white, Play.Get<Text> ("Timer").color);
@@ -50,8 +51,7 @@ public class ModeTests {
 		// A main ingredient once the main part is done only sounds the error.
 		Host.Run (1);
 		if (GameScene.MenuAddArray.Count > 0) {
-			foreach (GameObject item in GameScene.MenuArray.ToArray ())
-				Play.Click ("Ingredient" + item.tag, 0);
+			Play.Tap (GameScene.MenuArray);
 			time = GameScene.LevelTime;
 			Play.Click ("Ingredient1", 0);
 			Assert.Equal (time, GameScene.LevelTime, 0.1f);
