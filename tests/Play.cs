@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -29,10 +30,15 @@ static class Play {
 		Click ("Level" + level, 4);
 	}
 
+	/// <summary>Taps the ingredient button of each order item, in order.</summary>
+	public static void Tap (IEnumerable<GameObject> items) {
+		foreach (GameObject item in items.ToArray ())
+			Click ("Ingredient" + item.tag, 0);
+	}
+
 	/// <summary>Taps the current order's ingredients in order, then waits for the next.</summary>
 	public static void Serve () {
-		foreach (GameObject item in GameScene.MenuArray.Concat (GameScene.MenuAddArray).ToArray ())
-			Click ("Ingredient" + item.tag, 0);
+		Tap (GameScene.MenuArray.Concat (GameScene.MenuAddArray));
 		Host.Run (2);
 	}
 

@@ -49,8 +49,7 @@ public class StageTests {
 		if (GameScene.MenuAddArray.Count == 0)
 			Play.Click ("Ingredient20", 0);
 		else {
-			foreach (GameObject item in GameScene.MenuArray.ToArray ())
-				Play.Click ("Ingredient" + item.tag, 0);
+			Play.Tap (GameScene.MenuArray);
 			Host.Run (1.5f);
 			Play.Click ("Ingredient1", 0);
 		}

@@ -47,14 +47,17 @@ namespace UnityEngine {
 					Remove (go);
 			int first = objects.Count;
 			scenes[scene] ();
-			foreach (GameObject go in objects.Skip (first).ToArray ())
-				if (go.activeInHierarchy)
-					foreach (MonoBehaviour mb in go.components.OfType<MonoBehaviour> ().ToArray ())
-						if (!mb.awoken && go.activeInHierarchy) {
-							mb.awoken = true;
-							Call (mb, "Awake", null);
-							Call (mb, "OnEnable", null);
-						}
+			foreach (MonoBehaviour mb in Scripts (objects.Skip (first)))
+				if (!mb.awoken && mb.gameObject.activeInHierarchy) {
+					mb.awoken = true;
+					Call (mb, "Awake", null);
+					Call (mb, "OnEnable", null);
+				}
+		}
+
+		/// <summary>The scripts of these objects in order, each object's read as it is reached.</summary>
+		static IEnumerable<MonoBehaviour> Scripts (IEnumerable<GameObject> of) {
+			return of.ToArray ().SelectMany (go => go.components.OfType<MonoBehaviour> ().ToArray ());
 		}
 
 		/// <summary>Awake (the first time) and OnEnable for each script of an object that became active.</summary>
@@ -97,16 +100,14 @@ namespace UnityEngine {
 
 		public static void Frame () {
 			Time.time += Time.deltaTime;
-			foreach (GameObject go in objects.ToArray ())
-				foreach (MonoBehaviour mb in go.components.OfType<MonoBehaviour> ().ToArray ())
-					if (mb.awoken && !mb.started && go.activeInHierarchy) {
-						mb.started = true;
-						Call (mb, "Start", null);
-					}
-			foreach (GameObject go in objects.ToArray ())
-				foreach (MonoBehaviour mb in go.components.OfType<MonoBehaviour> ().ToArray ())
-					if (mb.started && go.activeInHierarchy)
-						Call (mb, "Update", null);
+			foreach (MonoBehaviour mb in Scripts (objects))
+				if (mb.awoken && !mb.started && mb.gameObject.activeInHierarchy) {
+					mb.started = true;
+					Call (mb, "Start", null);
+				}
+			foreach (MonoBehaviour mb in Scripts (objects))
+				if (mb.started && mb.gameObject.activeInHierarchy)
+					Call (mb, "Update", null);
 			foreach (var due in invokes.Where (i => i.due <= Time.time + 0.0001f).ToArray ()) {
 				invokes.Remove (due);
 				if (!due.target.gameObject.destroyed)
