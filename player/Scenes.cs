@@ -123,6 +123,7 @@ public static class Scenes {
 
 	static void BuildGameScene () {
 		GameObject camera = Make ("Main Camera", null, null, typeof(Camera));
+		camera.GetComponent<Camera> ().orthographicSize = 3.6f;
 		GameObject gs = Make ("GameScene", null, null, typeof(GameScene), typeof(AudioSource));
 		GameObject fon = Make ("Fon", null, null, typeof(SpriteRenderer));
 		fon.GetComponent<SpriteRenderer> ().sprite = Resources.Load ("game_scene/fons/fon_beach", typeof(Sprite)) as Sprite;

@@ -19,7 +19,8 @@ public class StageTests {
 		Host.Run (3.5f);
 		Assert.False (Play.Active ("LevelGoal"));
 		Assert.InRange (int.Parse (Play.Text ("Timer")), 57, 59);
-		Assert.True (Play.Active ("Boy(Clone)") || Play.Active ("Girl(Clone)"));
+		GameObject served = GameObject.Find ("Boy(Clone)") ?? GameObject.Find ("Girl(Clone)");
+		Assert.NotNull (served);
 		Assert.Equal ("1", GameScene.MenuArray[0].tag);
 		Assert.All (new[] { 1, 3, 15, 18, 20 }, i => Assert.True (Play.Get<Button> ("Ingredient" + i).enabled));
 		Assert.False (Play.Active ("Ingredient2"));
@@ -29,6 +30,9 @@ public class StageTests {
 		Play.Serve ();
 		Assert.Equal ((3 * items).ToString (), Play.Text ("Money"));
 		Assert.NotEmpty (GameScene.MenuArray);
+		// The served customer walked off screen and is gone; the next one has come.
+		Assert.False (served.activeSelf);
+		Assert.True (Play.Active ("Boy(Clone)") || Play.Active ("Girl(Clone)"));
 		Assert.True (Play.Active ("Arrow"));
 	}
 

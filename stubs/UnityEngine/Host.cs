@@ -1,7 +1,7 @@
 /*
  * Host side of the engine stand-in, for the player and the tests (not Unity's API): scenes
- * registered by name, frames of 1/60 s (pending Starts, Updates, due Invokes, then a pending level
- * load), clicks, taps, the back key and a text description of the screen.
+ * registered by name, frames of 1/60 s (pending Starts, Updates, the visibility check, due Invokes,
+ * then a pending level load), clicks, taps, the back key and a text description of the screen.
  */
 using System;
 using System.Collections.Generic;
@@ -108,6 +108,7 @@ namespace UnityEngine {
 			foreach (MonoBehaviour mb in Scripts (objects))
 				if (mb.started && mb.gameObject.activeInHierarchy)
 					Call (mb, "Update", null);
+			CheckVisibility ();
 			foreach (var due in invokes.Where (i => i.due <= Time.time + 0.0001f).ToArray ()) {
 				invokes.Remove (due);
 				if (!due.target.gameObject.destroyed)
@@ -116,6 +117,29 @@ namespace UnityEngine {
 			if (pendingLevel != null)
 				Load (pendingLevel);
 			mouseDown = escapeDown = false;
+		}
+
+		/// <summary>
+		/// OnBecameInvisible for the scripts of each shown sprite that was in the camera's view and
+		/// has now left it wholly; a sprite never in view gets nothing.
+		/// </summary>
+		static void CheckVisibility () {
+			Camera camera = objects.Where (o => o.activeInHierarchy).Select (o => o.GetComponent<Camera> ()).FirstOrDefault (c => c != null && c.enabled);
+			if (camera == null)
+				return;
+			Vector3 centre = camera.transform.position;
+			foreach (GameObject go in objects.ToArray ()) {
+				SpriteRenderer r = go.GetComponent<SpriteRenderer> ();
+				if (r == null || !r.enabled || !r.sprite || !go.activeInHierarchy)
+					continue;
+				Vector3 p = go.transform.position, size = r.bounds.size;
+				bool inView = Math.Abs (p.x - centre.x) < camera.orthographicSize * camera.aspect + size.x / 2
+					&& Math.Abs (p.y - centre.y) < camera.orthographicSize + size.y / 2;
+				if (r.inView && !inView)
+					foreach (MonoBehaviour mb in go.components.OfType<MonoBehaviour> ().ToArray ())
+						Call (mb, "OnBecameInvisible", null);
+				r.inView = inView;
+			}
 		}
 
 		public static void Run (float seconds) {

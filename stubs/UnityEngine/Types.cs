@@ -94,8 +94,10 @@ namespace UnityEngine {
 		}
 	}
 
+	/// <summary>Views orthographicSize up and down and orthographicSize * aspect left and right of its x and y.</summary>
 	public class Camera : Behaviour {
 		public float aspect;
+		public float orthographicSize;
 	}
 
 	public class Sprite : Object {
@@ -109,6 +111,7 @@ namespace UnityEngine {
 		public Sprite sprite;
 		public bool enabled = true;
 		public string sortingLayerName;
+		internal bool inView;
 
 		/// <summary>A placeholder sprite is one unit by one.</summary>
 		public Bounds bounds => new Bounds { size = sprite ? new Vector3 (1, 1, 0) : new Vector3 () };
