@@ -1001,7 +1001,7 @@ public class GameScene : MonoBehaviour {
 					HaveArray[38] ++; //chokolate cherry
 				}
 			}
-			else  if (DoneArray[i].tag == "17")
+			else  if (DoneArray[i].tag == "16")
 			{
 				if (PlayerPrefs.GetInt("a5_8") != 1)
 				{

@@ -30,6 +30,21 @@ public class AchievementTests {
 	}
 
 	[Fact]
+	public void EachToppingCountsTowardsItsOwnAchievement () {
+		Play.FirstLaunch ();
+		PlayerPrefs.SetInt ("ingr15", 0);
+		PlayerPrefs.SetInt ("ingr16", 1);
+		PlayerPrefs.SetInt ("ingr18", 0);
+		Play.Stage (1, 1);
+		while (!GameScene.MenuArray.Exists (item => item.tag == "16"))
+			Play.Serve ();
+		Play.Serve ();
+		Play.Click ("AchievementsButton");
+		Assert.Equal (1, PlayerPrefs.GetInt ("a5_8_h"));
+		Assert.Equal (0, PlayerPrefs.GetInt ("a5_6_h"));
+	}
+
+	[Fact]
 	public void EarnedAchievementsPopUpOneAtATimeAndAreMarkedEarned () {
 		Play.FirstLaunch ();
 		PlayerPrefs.SetInt ("unlocked", 2);
