@@ -92,13 +92,14 @@ public class AdsController : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Each call builds a new InterstitialAd and attaches handlers to it, replacing the one that
-	/// was held.
+	/// Each call destroys the InterstitialAd that was held, then builds a new one and attaches
+	/// handlers to it.
 	/// </summary>
 	public void RequestInterstitial(){ // request interstitial video
 
 		string adUnitId = "YOUR_INTERSTITIAL_AD_UNIT_ID";
 		
+		if (interstitial != null) interstitial.Destroy();
 		interstitial = new InterstitialAd(adUnitId);
 		
 		interstitial.AdLoaded += HandleInterstitialLoaded;

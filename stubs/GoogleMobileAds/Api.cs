@@ -94,5 +94,9 @@ namespace GoogleMobileAds.Api {
 		public void Show () {
 			client.ShowInterstitial ();
 		}
+
+		public void Destroy () {
+			client.DestroyInterstitial ();
+		}
 	}
 }
