@@ -57,7 +57,7 @@ public class AchiBoardScript : MonoBehaviour {
 			{
 				Smokes[x].SetActive(true);
 				// The bar height is count over target; for example, 3 of 12 gives a scale of 0.25.
-				Progress[x].localScale = new Vector3(1f, (float)count/(float)GameScene.NeedArray[(tab - 1)*8 + x], 1f);
+				Progress[x].localScale = new Vector3(1f, (float)count/GameScene.NeedArray[(tab - 1)*8 + x], 1f);
 			}
 			else
 			{

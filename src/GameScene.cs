@@ -139,7 +139,7 @@ public class GameScene : MonoBehaviour {
 
 	private void Awake () {
 
-		MainCamera.aspect = (float)1440/(float)1080;
+		MainCamera.aspect = 1440f/1080f;
 
 		mode = PlayerPrefs.GetInt("mode");
 

@@ -32,23 +32,23 @@ public class MainButtonsScript : MonoBehaviour {
 			}
 
 			if (tag == "3") {
-				myImage.sprite = Resources.Load ("main_scene/main_fon/but_mor_ru", typeof(Sprite)) as Sprite;;
+				myImage.sprite = Resources.Load ("main_scene/main_fon/but_mor_ru", typeof(Sprite)) as Sprite;
 			}
 
 			if (tag == "4") {
-				myImage.sprite = Resources.Load ("main_scene/main_fon/but_ex_ru", typeof(Sprite)) as Sprite;;
+				myImage.sprite = Resources.Load ("main_scene/main_fon/but_ex_ru", typeof(Sprite)) as Sprite;
 			}
 
 			if (tag == "5") {
-				myImage.sprite = Resources.Load ("main_scene/Options/but_career_ru", typeof(Sprite)) as Sprite;;
+				myImage.sprite = Resources.Load ("main_scene/Options/but_career_ru", typeof(Sprite)) as Sprite;
 			}
 
 			if (tag == "6") {
-				myImage.sprite = Resources.Load ("main_scene/Options/but_time_ru", typeof(Sprite)) as Sprite;;
+				myImage.sprite = Resources.Load ("main_scene/Options/but_time_ru", typeof(Sprite)) as Sprite;
 			}
 
 			if (tag == "7") {
-				myImage.sprite = Resources.Load ("main_scene/Options/but_constructor_ru", typeof(Sprite)) as Sprite;;
+				myImage.sprite = Resources.Load ("main_scene/Options/but_constructor_ru", typeof(Sprite)) as Sprite;
 			}
 				
 		}
