@@ -1069,102 +1069,102 @@ public class GameScene : MonoBehaviour {
 				if (mode == 1)
 				{
 
-					bool nesNe = false;
+					bool newIngrShown = false;
 
 					if (stage == 1 && PlayerPrefs.GetInt("ingr9") != 1)
 					{
 						PlayerPrefs.SetInt("ingr9",1);
-						nesNe = true;
+						newIngrShown = true;
 						ShowNew(9);
 					}
 					if (stage == 3 && PlayerPrefs.GetInt("ingr2") != 1)
 					{
 						PlayerPrefs.SetInt("ingr2",1);
-						nesNe = true;
+						newIngrShown = true;
 						ShowNew(2);
 					}
 					if (stage == 5 && PlayerPrefs.GetInt("ingr16") != 1)
 					{
 						PlayerPrefs.SetInt("ingr16",1);
-						nesNe = true;
+						newIngrShown = true;
 						ShowNew(16);
 					}
 					if (stage == 7 && PlayerPrefs.GetInt("ingr12") != 1)
 					{
 						PlayerPrefs.SetInt("ingr12",1);
-						nesNe = true;
+						newIngrShown = true;
 						ShowNew(12);
 					}
 					if (stage == 10 && PlayerPrefs.GetInt("ingr6") != 1)
 					{
 						PlayerPrefs.SetInt("ingr6",1);
-						nesNe = true;
+						newIngrShown = true;
 						ShowNew(6);
 					}
 					if (stage == 11 && PlayerPrefs.GetInt("ingr8") != 1)
 					{
 						PlayerPrefs.SetInt("ingr8",1);
-						nesNe = true;
+						newIngrShown = true;
 						ShowNew(8);
 					}
 					if (stage == 13 && PlayerPrefs.GetInt("ingr10") != 1)
 					{
 						PlayerPrefs.SetInt("ingr10",1);
-						nesNe = true;
+						newIngrShown = true;
 						ShowNew(10);
 					}
 					if (stage == 15 && PlayerPrefs.GetInt("ingr17") != 1)
 					{
 						PlayerPrefs.SetInt("ingr17",1);
-						nesNe = true;
+						newIngrShown = true;
 						ShowNew(17);
 					}
 					if (stage == 17 && PlayerPrefs.GetInt("ingr7") != 1)
 					{
 						PlayerPrefs.SetInt("ingr7",1);
-						nesNe = true;
+						newIngrShown = true;
 						ShowNew(7);
 					}
 					if (stage == 20 && PlayerPrefs.GetInt("ingr13") != 1)
 					{
 						PlayerPrefs.SetInt("ingr13",1);
-						nesNe = true;
+						newIngrShown = true;
 						ShowNew(13);
 					}
 					if (stage == 21 && PlayerPrefs.GetInt("ingr4") != 1)
 					{
 						PlayerPrefs.SetInt("ingr4",1);
-						nesNe = true;
+						newIngrShown = true;
 						ShowNew(4);
 					}
 					if (stage == 23 && PlayerPrefs.GetInt("ingr5") != 1)
 					{
 						PlayerPrefs.SetInt("ingr5",1);
-						nesNe = true;
+						newIngrShown = true;
 						ShowNew(5);
 					}
 					if (stage == 25 && PlayerPrefs.GetInt("ingr19") != 1)
 					{
 						PlayerPrefs.SetInt("ingr19",1);
-						nesNe = true;
+						newIngrShown = true;
 						ShowNew(19);
 					}
 					if (stage == 27 && PlayerPrefs.GetInt("ingr14") != 1)
 					{
 						PlayerPrefs.SetInt("ingr14",1);
-						nesNe = true;
+						newIngrShown = true;
 						ShowNew(14);
 					}
 					if (stage == 30 && PlayerPrefs.GetInt("ingr11") != 1)
 					{
 						PlayerPrefs.SetInt("ingr11",1);
-						nesNe = true;
+						newIngrShown = true;
 						ShowNew(11);
 					}
 
-					Debug.Log("dd"+nesNe);
+					Debug.Log("dd"+newIngrShown);
 
-					if (!nesNe)
+					if (!newIngrShown)
 					{
 						Debug.Log("SOSI");
 						ShowStarBoard();
