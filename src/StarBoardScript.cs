@@ -35,24 +35,24 @@ public class StarBoardScript : MonoBehaviour {
 			}
 		}
 
-		int i= 0;
-		int p = PlayerPrefs.GetInt ("level");
+		int starCount= 0;
+		int level = PlayerPrefs.GetInt ("level");
 		// The thresholds step by 20 from MinimumScore[stage - 1], so stage must be at least 1.
-		// With a minimum of 50 and TotalMoney 95, the 50 and 70 marks are met but not 90, so i = 2
-		// and stars one and two appear 0.3 s and 0.8 s later.
+		// With a minimum of 50 and TotalMoney 95, the 50 and 70 marks are met but not 90, so
+		// starCount = 2 and stars one and two appear 0.3 s and 0.8 s later.
 		if (GameScene.TotalMoney >= GameScene.MinimumScore [GameScene.stage - 1]) {
-			if (PlayerPrefs.GetInt ("unlocked") < p + 1) {
-				PlayerPrefs.SetInt ("unlocked", p + 1);
+			if (PlayerPrefs.GetInt ("unlocked") < level + 1) {
+				PlayerPrefs.SetInt ("unlocked", level + 1);
 			}
 
 			Invoke ("ActivateStar1", 0.3f);
-			i = i + 1;
+			starCount = starCount + 1;
 			if (GameScene.TotalMoney >= GameScene.MinimumScore [GameScene.stage - 1] + 20) {
 				Invoke ("ActivateStar2", 0.8f);
-				i = i + 1;
+				starCount = starCount + 1;
 				if (GameScene.TotalMoney >= GameScene.MinimumScore [GameScene.stage - 1] + 40) {
 					Invoke ("ActivateStar3", 1.3f);
-					i = i + 1;
+					starCount = starCount + 1;
 
 					if ( PlayerPrefs.GetInt ("a1_6") != 1 ) {
 						GameScene.HaveArray [5] = GameScene.HaveArray [5] + 1;
@@ -77,15 +77,15 @@ public class StarBoardScript : MonoBehaviour {
 		}
 
 		// Keeps the best result: a replay with fewer stars never lowers the stored count.
-		if ( PlayerPrefs.GetInt ("level" + p) < i ) {
-			PlayerPrefs.SetInt ("level" + p, i);
+		if ( PlayerPrefs.GetInt ("level" + level) < starCount ) {
+			PlayerPrefs.SetInt ("level" + level, starCount);
 		}
 
 		if ( PlayerPrefs.GetInt ("a1_8") != 1 ) {
 			// Adds the number of stars just earned, not just one.
-			GameScene.HaveArray [7] = GameScene.HaveArray [7] + i;
+			GameScene.HaveArray [7] = GameScene.HaveArray [7] + starCount;
 			if ( PlayerPrefs.GetInt ("a1_7") != 1 ) {
-				GameScene.HaveArray [6] = GameScene.HaveArray [6] + i;
+				GameScene.HaveArray [6] = GameScene.HaveArray [6] + starCount;
 			}
 		}
 

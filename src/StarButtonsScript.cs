@@ -43,27 +43,27 @@ public class StarButtonsScript : MonoBehaviour {
 			}
 			GameScene.hided = false;
 
-			int i = PlayerPrefs.GetInt ("level");
+			int level = PlayerPrefs.GetInt ("level");
 			// When the new level is past levan, the banner is closed and MainScene is loaded, with
 			// LoadingScreen flags chosen by which block of ten the level is in. Otherwise
 			// GameScene is reloaded directly.
 			if ( PlayerPrefs.GetInt ("levan") < PlayerPrefs.GetInt ("level") ) {
 				GS.GetComponent<GameScene> ().adsController.CloseBanner();
-				if ( i <= 10 ) {
+				if ( level <= 10 ) {
 					LoadingScreen.showlevel = false;
 					LoadingScreen.showboard = 1;
-				} else if ( i > 10 && i <= 20 ) {
+				} else if ( level > 10 && level <= 20 ) {
 					// The first level of a block (11 or 21) sets showlevel with board 0. For
 					// example, level 14 gives showboard 2.
-					if ( i == 11 ) {
+					if ( level == 11 ) {
 						LoadingScreen.showboard = 0;
 						LoadingScreen.showlevel = true;
 					} else {
 						LoadingScreen.showlevel = false;
 						LoadingScreen.showboard = 2;
 					}
-				} else if ( i > 20 && i <= 30 ) {
-					if ( i == 21 ) {
+				} else if ( level > 20 && level <= 30 ) {
+					if ( level == 21 ) {
 						LoadingScreen.showboard = 0;
 						LoadingScreen.showlevel = true;
 					} else {
