@@ -1057,11 +1057,10 @@ public class GameScene : MonoBehaviour {
 					HaveArray[15]++;
 			}
 
-			string eventName = "GameOver";
 			var parameters = new Dictionary<string, object>();
 			parameters.Add("MoneyEarned", TotalMoney);
 			parameters.Add("Stage", stage);
-			Analytics.CustomEvent (eventName, parameters);
+			Analytics.CustomEvent ("GameOver", parameters);
 
 			if (TotalMoney >= MinimumScore[stage-1])
 			{
@@ -1196,9 +1195,7 @@ public class GameScene : MonoBehaviour {
 			{
 				if (PlayerPrefs.GetInt("a"+i+"_"+x) != 1)
 				{
-					int hav = HaveArray[(x-1)+((i-1)*8)];
-					int nee = NeedArray[(x-1)+((i-1)*8)];
-					if (hav >= nee)
+					if (HaveArray[(x-1)+((i-1)*8)] >= NeedArray[(x-1)+((i-1)*8)])
 					{
 
 						ShowAchi(i,x);
@@ -1225,10 +1222,9 @@ public class GameScene : MonoBehaviour {
 	void ShowAchi (int k, int z)
 	{
 
-		string eventName = "Achi";
 		var parameters = new Dictionary<string, object>();
 		parameters.Add("Achi_Showed", "a"+k+"_"+z);
-		Analytics.CustomEvent (eventName, parameters);
+		Analytics.CustomEvent ("Achi", parameters);
 
 		paused = true;
 		AchiWindowScript.i1 = k;
